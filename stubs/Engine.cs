@@ -31,6 +31,7 @@ namespace UnityEngine
             objects.Clear();
             doomed.Clear();
             scenes.Clear();
+            started.Clear();
             coroutines.Clear();
             touching.Clear();
             nextLevel = -1;

@@ -56,8 +56,6 @@ namespace UnityEngine
             var length = current.magnitude + Math.Clamp(target.magnitude - current.magnitude, -maxMagnitudeDelta, maxMagnitudeDelta);
             return (from * (float)Math.Cos(turn) + side * (float)Math.Sin(turn)) * length;
         }
-
-        public override string ToString() => $"({x:0.00}, {y:0.00}, {z:0.00})";
     }
 
     public struct Quaternion
@@ -174,16 +172,8 @@ namespace UnityEngine
     {
         public float r, g, b, a;
 
-        public Color(float r, float g, float b, float a)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            this.a = a;
-        }
-
-        public static Color black => new Color(0, 0, 0, 1);
-        public static Color red => new Color(1, 0, 0, 1);
+        public static Color black => new Color { a = 1 };
+        public static Color red => new Color { r = 1, a = 1 };
 
         public override string ToString() => $"RGBA({r}, {g}, {b}, {a})";
     }

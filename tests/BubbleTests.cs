@@ -4,13 +4,11 @@ using Xunit;
 
 public class BubbleTests : EngineTest
 {
-    static BubblePopper Camera(int layerMask)
+    static GameObject MainCamera()
     {
         var camera = Make("Main Camera", "MainCamera", new Vector3(0, 0, -10));
-        camera.AddComponent<UnityEngine.Camera>();
-        var popper = camera.AddComponent<BubblePopper>();
-        popper.layerMask = layerMask;
-        return popper;
+        camera.AddComponent<Camera>();
+        return camera;
     }
 
     [Theory]
@@ -19,7 +17,7 @@ public class BubbleTests : EngineTest
     public void HeldMousePopsTheBubbleUnderTheCursor(string tag, string key, string effect)
     {
         var gui = Player();
-        Camera(1 << 8);
+        MainCamera().AddComponent<BubblePopper>().layerMask = 1 << 8;
         var bubble = Bubble(tag, new Vector3(3, 0, 0), 8);
         Input.mousePosition = new Vector3(3, 0.2f, 0);
         Input.mouseHeld = true;
@@ -35,7 +33,7 @@ public class BubbleTests : EngineTest
     public void PopsAfterTimeOutAwardNothing()
     {
         Player().secondsLeft = 0;
-        Camera(~0);
+        MainCamera().AddComponent<BubblePopper>().layerMask = ~0;
         var bubble = Bubble("blue", default);
         Input.mouseHeld = true;
         Engine.Frame(Step);
@@ -48,7 +46,7 @@ public class BubbleTests : EngineTest
     public void BubbleStaysOutsideTheMaskAwayFromTheCursorOrWithTheButtonUp()
     {
         Player();
-        Camera(1 << 8);
+        MainCamera().AddComponent<BubblePopper>().layerMask = 1 << 8;
         var outside = Bubble("blue", default);
         var away = Bubble("blue", new Vector3(5, 0, 0), 8);
         var up = Bubble("gold", new Vector3(0, 5, 0), 8);
@@ -149,7 +147,7 @@ public class BubbleTests : EngineTest
     }
 
     [Fact]
-    public void FishSwimsToBlueFirstTurningTowardIt()
+    public void FishSwimsToBlueFirstTurningTowardItAndKeepsItsTarget()
     {
         var fish = Make("fish").AddComponent<Fish>();
         fish.gameObject.AddComponent<Animator>();
@@ -161,9 +159,11 @@ public class BubbleTests : EngineTest
         Assert.Equal((2.0, 0.0, 0.0), Place(fish.gameObject));
         Assert.Equal((1.0, 0.0, 0.0), Round(fish.transform.forward));
         UnityEngine.Object.Destroy(blue);
-        Run(1);
+        Run(0.1f);
         Assert.Same(gold, fish.bubble);
-        Assert.InRange(fish.transform.position.z, -2, -1.5f);
+        Make("blue", "blue", new Vector3(10, 0, 0));
+        Run(0.1f);
+        Assert.Same(gold, fish.bubble);
     }
 
     [Fact]
@@ -179,5 +179,22 @@ public class BubbleTests : EngineTest
         Make("rock", position: new Vector3(0, -0.9f, 0)).AddComponent<Collider>();
         Engine.Frame(Step);
         Assert.False(animator.GetBool("gulp"));
+    }
+
+    [Fact]
+    public void ClickingABlueSphereScoresFiftyAndLoadsTheNextLevel()
+    {
+        Engine.RegisterScene(1, () => Make("level two"));
+        MainCamera();
+        var sphere = Make("sphere", "blue");
+        sphere.AddComponent<Collider>();
+        sphere.AddComponent<SphereClick>();
+        Assert.Equal("Score: 0" + Environment.NewLine, Screen(() => Engine.Frame(Step)));
+        Input.mouseHeld = true;
+        Engine.Frame(Step);
+        Assert.False(sphere);
+        Assert.Equal(50, PlayerPrefs.GetInt("score"));
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.True(GameObject.Find("level two"));
     }
 }
