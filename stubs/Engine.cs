@@ -122,8 +122,9 @@ namespace UnityEngine
         {
             foreach (var body in Live.SelectMany(o => o.components.OfType<Rigidbody>()).Where(b => !b.isKinematic).ToList())
             {
-                if (body.constantForce != null)
-                    body.velocity += body.constantForce.force * Time.deltaTime;
+                var force = body.constantForce;
+                if (force != null)
+                    body.velocity += force.force * Time.deltaTime;
                 body.transform.position += body.velocity * Time.deltaTime;
             }
             var colliders = Colliders().ToList();
@@ -132,7 +133,7 @@ namespace UnityEngine
                 for (var j = i + 1; j < colliders.Count; j++)
                 {
                     Collider a = colliders[i], b = colliders[j];
-                    if (Vector3.Distance(a.transform.position, b.transform.position) > 1)
+                    if (Vector3.Distance(a.transform.position, b.transform.position) > 2 * Collider.radius)
                         continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b)))
@@ -155,9 +156,11 @@ namespace UnityEngine
             {
                 var toCentre = collider.transform.position - ray.origin;
                 var along = Vector3.Dot(toCentre, ray.direction);
-                var apart = toCentre.sqrMagnitude - along * along;
-                var distance = along - (float)Math.Sqrt(Math.Max(0, 0.25f - apart));
-                if (apart <= 0.25f && distance >= 0 && distance <= maxDistance)
+                var inside = Collider.radius * Collider.radius - (toCentre.sqrMagnitude - along * along);
+                if (inside < 0)
+                    continue;
+                var distance = along - (float)Math.Sqrt(inside);
+                if (distance >= 0 && distance <= maxDistance)
                 {
                     maxDistance = distance;
                     hitInfo.collider = collider;

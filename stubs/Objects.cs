@@ -117,6 +117,8 @@ namespace UnityEngine
     // Every enabled collider is a sphere of radius 0.5 around its object's position.
     public class Collider : Component
     {
+        internal const float radius = 0.5f;
+
         public bool enabled = true;
     }
 
