@@ -21,7 +21,7 @@ public class BubblePopper : MonoBehaviour
         {
             // While the button is held, each physics step disables the collider of the first
             // masked object under the cursor. The object itself remains.
-            if (Physics.Raycast(ray, out hit, float.PositiveInfinity, ((int)(layerMask))))
+            if (Physics.Raycast(ray, out hit, float.PositiveInfinity, layerMask))
             {
                 if (hit.collider != null)
                     hit.collider.enabled = false;

@@ -21,7 +21,7 @@ public class PauseGame : UnityEngine.MonoBehaviour {
 			this.gameon = true;
 		}
 		else {
-			UnityEngine.Time.timeScale = ((float) 0);
+			UnityEngine.Time.timeScale = 0;
 			this.gameon = false;
 		}
 	}

@@ -23,7 +23,7 @@ public class PlayerGui : UnityEngine.MonoBehaviour {
 	public float secondsLeft = 60;
 	public int secondsdisp;
 	public virtual void Start() {
-		UnityEngine.Time.timeScale = ((float) 1);
+		UnityEngine.Time.timeScale = 1;
 		// Assumes each scene's build index plus one is the next level.
 		this.level = (UnityEngine.Application.loadedLevel + 1);
 	}

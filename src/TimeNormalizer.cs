@@ -4,6 +4,6 @@
 [System.Serializable]
 public class TimeNormalizer : UnityEngine.MonoBehaviour {
 	public virtual void Start() {
-		UnityEngine.Time.timeScale = ((float) 1);
+		UnityEngine.Time.timeScale = 1;
 	}
 }

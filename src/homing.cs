@@ -23,11 +23,11 @@ public class homing : UnityEngine.MonoBehaviour {
 	}
 	public virtual void Update() {
 		// Launch is allowed while any blue or gold bubble exists.
-		if ((bool) UnityEngine.GameObject.FindGameObjectWithTag("blue")) {
+		if (UnityEngine.GameObject.FindGameObjectWithTag("blue")) {
 			this.canlaunch = true;
 		}
 		else {
-			if ((bool) UnityEngine.GameObject.FindGameObjectWithTag("gold")) {
+			if (UnityEngine.GameObject.FindGameObjectWithTag("gold")) {
 				this.canlaunch = true;
 			}
 			else {
@@ -48,11 +48,11 @@ public class homing : UnityEngine.MonoBehaviour {
 		// Kinematic so physics no longer moves it; motion comes from the transform changes below.
 		this.rigidbody.isKinematic = true;
 		// Targets are all blue then gold bubbles combined into one array.
-		var targets = (UnityEngine.GameObject[]) Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), System.Linq.Enumerable.ToArray(UnityEngine.GameObject.FindGameObjectsWithTag("blue")), System.Linq.Enumerable.ToArray(UnityEngine.GameObject.FindGameObjectsWithTag("gold")));
+		var targets = (UnityEngine.GameObject[]) Boo.Lang.Runtime.RuntimeServices.AddArrays(typeof(UnityEngine.GameObject), UnityEngine.GameObject.FindGameObjectsWithTag("blue"), UnityEngine.GameObject.FindGameObjectsWithTag("gold"));
 		var closestDist = UnityEngine.Mathf.Infinity;
 		UnityEngine.GameObject closest = null;
 		if (this.canlaunch) {
-			for (int x = 0; x < System.Linq.Enumerable.ToArray(targets).Length; x++) {
+			for (int x = 0; x < targets.Length; x++) {
 				// Squared distance avoids a square root and keeps the same ordering.
 				var dist = (this.transform.position - targets[x].transform.position).sqrMagnitude;
 				if (dist < closestDist) {
