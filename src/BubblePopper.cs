@@ -11,7 +11,6 @@ public class BubblePopper : MonoBehaviour
  
     public virtual void Start()
     {
-        var currentTransform = transform;
     }
  
     public virtual void FixedUpdate()

@@ -21,16 +21,12 @@ public class SmoothFollow2D : MonoBehaviour
         // Each axis is damped separately, and z is left unchanged. The velocity field must keep
         // its value between frames, or SmoothDamp cannot ease; target must be assigned.
         var x = Mathf.SmoothDamp(thisTransform.position.x, target.position.x, ref velocity.x, smoothTime);
-        var xTransform = thisTransform;
-        var xPosition = xTransform.position;
-        var newX = x;
-        xPosition.x = newX;
-        xTransform.position = xPosition;
+        var xPosition = thisTransform.position;
+        xPosition.x = x;
+        thisTransform.position = xPosition;
         var y = Mathf.SmoothDamp(thisTransform.position.y, target.position.y, ref velocity.y, smoothTime);
-        var yTransform = thisTransform;
-        var yPosition = yTransform.position;
-        var newY = y;
-        yPosition.y = newY;
-        yTransform.position = yPosition;
+        var yPosition = thisTransform.position;
+        yPosition.y = y;
+        thisTransform.position = yPosition;
     }
 }
