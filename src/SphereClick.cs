@@ -15,8 +15,7 @@ public class SphereClick : UnityEngine.MonoBehaviour {
 		this.GotoNextLevel();
 	}
 	public virtual void GotoNextLevel() {
-		// Despite the name, this always loads the next build index.
-		var pickrandomlevel = (UnityEngine.Application.loadedLevel + 1);
-		UnityEngine.Application.LoadLevel(pickrandomlevel);
+		var nextlevel = (UnityEngine.Application.loadedLevel + 1);
+		UnityEngine.Application.LoadLevel(nextlevel);
 	}
 }
