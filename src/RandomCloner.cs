@@ -24,7 +24,7 @@ public class RandomCloner : MonoBehaviour
 	public virtual void Update()
 	{
 		Vector3 offset = new Vector3 (UnityEngine.Random.Range(-10.0f,10.0f), UnityEngine.Random.Range(0.0f,2.0f), 
-		                                    UnityEngine.Random.Range(5.0f,10.0f));
+		                                UnityEngine.Random.Range(5.0f,10.0f));
 		if (Time.time > nextclone) 
 		{
 			// Timing restarts from now, so at most one clone spawns per frame.
